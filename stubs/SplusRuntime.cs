@@ -406,6 +406,11 @@ namespace Crestron.Logos.SplusLibrary
             return s.Length > n ? s.Substring( 0, n ) : s;
         }
 
+        public static string Right( string s, int n )
+        {
+            return s.Length > n ? s.Substring( s.Length - n ) : s;
+        }
+
         public static void ClearBuffer( CrestronString buffer )
         {
             buffer.UpdateValue( "" );

@@ -32,5 +32,12 @@ namespace Ahm64Modules.Tests
             string[] lines = Session.Run( "FMMIXER B0 00 00 C0 00\nFMMIXER B0 00 01 C0 7F\nFMMIXER B0 00 03 C0 73\nFMMIXER B0 00 04 C0 01\n", Preset );
             Assert.Equal( new[] { "PRESETFB = 1", "PRESETFB = 256", "PRESETFB = 500" }, Array.FindAll( lines, line => line.StartsWith( "PRESETFB" ) ) );
         }
+
+        [Fact]
+        public void ReplyAfterOtherBytesOrSplitOverChunksSetsFeedback()
+        {
+            string[] lines = Session.Run( "FMMIXER 55 B0 00 00 C0\nFMMIXER 05\nFMMIXER B0 00\nFMMIXER 01 C0 02\n", Preset );
+            Assert.Equal( new[] { "PRESETFB = 6", "PRESETFB = 131" }, Array.FindAll( lines, line => line.StartsWith( "PRESETFB" ) ) );
+        }
     }
 }

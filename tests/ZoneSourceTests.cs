@@ -24,5 +24,11 @@ namespace Ahm64Modules.Tests
         {
             Assert.Empty( Session.Run( "FMMIXER 00 08 01 06\n", Zone ) );
         }
+
+        [Fact]
+        public void ReplySplitBeforeF7OrAfterAnotherZonesReplySetsFeedback()
+        {
+            Assert.Equal( new[] { "SOURCEFB = 7", "SOURCEFB = 11" }, Session.Run( "FMMIXER 00 08 01\nFMMIXER 06 F7\nFMMIXER 00 08 02 05 F7 00 08 01 0A F7\n", Zone ) );
+        }
     }
 }

@@ -108,18 +108,21 @@ private object FMMIXER_OnChange_2 ( Object __EventInfo__ )
                 ((Crestron.Logos.SplusObjects.CrestronString)CBUFFER) .UpdateValue ( Functions.Remove ( "÷" , (Crestron.Logos.SplusObjects.CrestronString) ( FMMIXER ) )  ) ; 
                 __context__.SourceCodeLine = 115;
                 ((Crestron.Logos.SplusObjects.CrestronString)CCMDHDR) .UpdateValue ( Functions.Remove ( CBUILDHDR , (Crestron.Logos.SplusObjects.CrestronString) ( CBUFFER ) )  ) ; 
-                __context__.SourceCodeLine = 116;
-                ((Crestron.Logos.SplusObjects.CrestronString)CTEMP) .UpdateValue ( Functions.Left ( (Crestron.Logos.SplusObjects.CrestronString) ( CBUFFER ), (int) ( 1 ) )  ) ; 
-                __context__.SourceCodeLine = 118;
-                _SplusNVRAM.NSRC = (ushort) ( (Byte( CTEMP , (int)( 1 ) ) + 1) ) ; 
-                __context__.SourceCodeLine = 119;
-                SOURCEFB  .Value = (ushort) ( _SplusNVRAM.NSRC ) ; 
-                __context__.SourceCodeLine = 121;
-                Functions.ClearBuffer ( FMMIXER ) ; 
+                if ( Functions.TestForTrue  ( ( Functions.Length( CCMDHDR ))  ) ) 
+                    { 
+                    __context__.SourceCodeLine = 116;
+                    ((Crestron.Logos.SplusObjects.CrestronString)CTEMP) .UpdateValue ( Functions.Left ( (Crestron.Logos.SplusObjects.CrestronString) ( CBUFFER ), (int) ( 1 ) )  ) ; 
+                    __context__.SourceCodeLine = 118;
+                    _SplusNVRAM.NSRC = (ushort) ( (Byte( CTEMP , (int)( 1 ) ) + 1) ) ; 
+                    __context__.SourceCodeLine = 119;
+                    SOURCEFB  .Value = (ushort) ( _SplusNVRAM.NSRC ) ; 
+                    } 
                 } 
             
             else 
                 {
+                if ( Functions.TestForTrue  ( ( Functions.Find( CBUILDHDR , (Crestron.Logos.SplusObjects.CrestronString) ( FMMIXER ) ))  ) ) 
+                    break ; 
                 __context__.SourceCodeLine = 125;
                 Functions.ClearBuffer ( FMMIXER ) ; 
                 }

@@ -144,10 +144,10 @@ object FMMIXER_OnChange_2 ( Object __EventInfo__ )
         
         
         __context__.SourceCodeLine = 120;
-        if ( Functions.TestForTrue  ( ( Functions.Find( "°\x00\x00À" , FMMIXER ))  ) ) 
+        if ( Functions.TestForTrue  ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.Find( "°\x00\x00À" , FMMIXER ) ) && Functions.TestForTrue ( Functions.BoolToInt ( Functions.Length( FMMIXER ) > (Functions.Find( "°\x00\x00À" , FMMIXER ) + 3) ) ) )  ) ) 
             {
             __context__.SourceCodeLine = 122;
-            LREC = (ushort) ( Byte( FMMIXER , (int)( 5 ) ) ) ; 
+            LREC = (ushort) ( Byte( FMMIXER , (int)( (Functions.Find( "°\x00\x00À" , FMMIXER ) + 4) ) ) ) ; 
             __context__.SourceCodeLine = 123;
             PRESETFB  .Value = (ushort) ( (LREC + 1) ) ; 
             __context__.SourceCodeLine = 124;
@@ -159,10 +159,10 @@ object FMMIXER_OnChange_2 ( Object __EventInfo__ )
         else 
             {
             __context__.SourceCodeLine = 127;
-            if ( Functions.TestForTrue  ( ( Functions.Find( "°\x00\x01À" , FMMIXER ))  ) ) 
+            if ( Functions.TestForTrue  ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.Find( "°\x00\x01À" , FMMIXER ) ) && Functions.TestForTrue ( Functions.BoolToInt ( Functions.Length( FMMIXER ) > (Functions.Find( "°\x00\x01À" , FMMIXER ) + 3) ) ) )  ) ) 
                 {
                 __context__.SourceCodeLine = 129;
-                LREC = (ushort) ( Byte( FMMIXER , (int)( 5 ) ) ) ; 
+                LREC = (ushort) ( Byte( FMMIXER , (int)( (Functions.Find( "°\x00\x01À" , FMMIXER ) + 4) ) ) ) ; 
                 __context__.SourceCodeLine = 130;
                 PRESETFB  .Value = (ushort) ( (LREC + 129) ) ; 
                 __context__.SourceCodeLine = 131;
@@ -174,10 +174,10 @@ object FMMIXER_OnChange_2 ( Object __EventInfo__ )
             else 
                 {
                 __context__.SourceCodeLine = 134;
-                if ( Functions.TestForTrue  ( ( Functions.Find( "°\x00\x02À" , FMMIXER ))  ) ) 
+                if ( Functions.TestForTrue  ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.Find( "°\x00\x02À" , FMMIXER ) ) && Functions.TestForTrue ( Functions.BoolToInt ( Functions.Length( FMMIXER ) > (Functions.Find( "°\x00\x02À" , FMMIXER ) + 3) ) ) )  ) ) 
                     {
                     __context__.SourceCodeLine = 136;
-                    LREC = (ushort) ( Byte( FMMIXER , (int)( 5 ) ) ) ; 
+                    LREC = (ushort) ( Byte( FMMIXER , (int)( (Functions.Find( "°\x00\x02À" , FMMIXER ) + 4) ) ) ) ; 
                     __context__.SourceCodeLine = 137;
                     PRESETFB  .Value = (ushort) ( (LREC + 257) ) ; 
                     __context__.SourceCodeLine = 138;
@@ -189,10 +189,10 @@ object FMMIXER_OnChange_2 ( Object __EventInfo__ )
                 else 
                     {
                     __context__.SourceCodeLine = 141;
-                    if ( Functions.TestForTrue  ( ( Functions.Find( "°\x00\x03À" , FMMIXER ))  ) ) 
+                    if ( Functions.TestForTrue  ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.Find( "°\x00\x03À" , FMMIXER ) ) && Functions.TestForTrue ( Functions.BoolToInt ( Functions.Length( FMMIXER ) > (Functions.Find( "°\x00\x03À" , FMMIXER ) + 3) ) ) )  ) ) 
                         {
                         __context__.SourceCodeLine = 143;
-                        LREC = (ushort) ( Byte( FMMIXER , (int)( 5 ) ) ) ; 
+                        LREC = (ushort) ( Byte( FMMIXER , (int)( (Functions.Find( "°\x00\x03À" , FMMIXER ) + 4) ) ) ) ; 
                         __context__.SourceCodeLine = 144;
                         PRESETFB  .Value = (ushort) ( (LREC + 385) ) ; 
                         __context__.SourceCodeLine = 145;
@@ -204,7 +204,7 @@ object FMMIXER_OnChange_2 ( Object __EventInfo__ )
                     else 
                         {
                         __context__.SourceCodeLine = 150;
-                        Functions.ClearBuffer ( FMMIXER ) ; 
+                        FMMIXER  .UpdateValue ( Functions.Right ( FMMIXER , (int)( 4 ) )  ) ; 
                         }
                     
                     }
