@@ -85,11 +85,11 @@ namespace UserModule_BRIVIZO
                 __context__.SourceCodeLine = 157;
                 WaitForInitializationComplete ( ) ; 
                 __context__.SourceCodeLine = 159;
-                CTYPE  .UpdateValue ( Functions.Chr (  (int) ( (176 + CONTROLTYPE.Value) - 1 ) )  ) ; 
+                CTYPE  .UpdateValue ( Functions.Chr (  (176 + CONTROLTYPE.Value) - 1 )  ) ; 
                 __context__.SourceCodeLine = 160;
-                CCTRLCHNL . UpdateValue ( Functions.Chr (  (int) ( CONTROLCHNL.Value - 1 ) )  ) ; 
+                CCTRLCHNL . UpdateValue ( Functions.Chr (  CONTROLCHNL.Value - 1 )  ) ; 
                 __context__.SourceCodeLine = 185;
-                CPOLLTYPE . UpdateValue ( Functions.Chr (  (int) ( CONTROLTYPE.Value - 1 ) )  ) ; 
+                CPOLLTYPE . UpdateValue ( Functions.Chr (  CONTROLTYPE.Value - 1 )  ) ; 
                 __context__.SourceCodeLine = 186;
                 MakeString ( CCMDSYSEXHDR , "") ; 
                 
@@ -131,9 +131,9 @@ namespace UserModule_BRIVIZO
                 __context__.SourceCodeLine = 105;
                 CancelAllWait () ; 
                 __context__.SourceCodeLine = 106;
-                _SplusNVRAM.NLVL = (ushort) ( FDRLVL  .UshortValue ) ; 
+                _SplusNVRAM.NLVL = FDRLVL  .UshortValue ; 
                 __context__.SourceCodeLine = 107;
-                MakeString ( TOMIXER , "{0}{1}", CCMD [ 1 ] , Functions.Chr (  (int) ( _SplusNVRAM.NLVL ) )) ; 
+                MakeString ( TOMIXER , "{0}{1}", CCMD [ 1 ] , Functions.Chr (  _SplusNVRAM.NLVL )) ; 
                 __context__.SourceCodeLine = 108;
                 BUILDFB ( __context__ ) ; 
                 __context__.SourceCodeLine = 109;
@@ -284,10 +284,10 @@ private object FMMIXER_OnChange_4 ( Object __EventInfo__ )
                 __context__.SourceCodeLine = 141;
                 __btmp__0__  .UpdateValue ( Functions.Remove ( CRXCMD , FMMIXER ) )  ; 
                 __context__.SourceCodeLine = 142;
-                __ctmp__1__  .UpdateValue ( Functions.Left ( FMMIXER ,  (int) ( 1 ) )  ) ; 
+                __ctmp__1__  .UpdateValue ( Functions.Left ( FMMIXER ,  1 )  ) ; 
                 
                 __context__.SourceCodeLine = 143;
-                _SplusNVRAM.NLVL = (ushort) ( Byte( ( __ctmp__1__ ) , (int)( 1 ) ) ) ; 
+                _SplusNVRAM.NLVL = (ushort) ( Byte( ( __ctmp__1__ ) , 1 ) ) ; 
                 __context__.SourceCodeLine = 144;
                 BUILDFB ( __context__ ) ; 
                 __context__.SourceCodeLine = 145;

@@ -116,9 +116,9 @@ namespace UserModule_QUANOTO
                 __context__.SourceCodeLine = 114;
                 CancelAllWait ( ) ; 
                 __context__.SourceCodeLine = 115;
-                _SplusNVRAM.NLVL = (ushort) ( FDRLVL  .UshortValue ) ; 
+                _SplusNVRAM.NLVL = FDRLVL  .UshortValue ; 
                 __context__.SourceCodeLine = 116;
-                MakeString ( TOMIXER , "{0}{1}÷" , CCMD [ 1 ] , Functions.Chr(  (int) ( _SplusNVRAM.NLVL ) ) ) ; 
+                MakeString ( TOMIXER , "{0}{1}÷" , CCMD [ 1 ] , Functions.Chr(  _SplusNVRAM.NLVL ) ) ; 
                 __context__.SourceCodeLine = 117;
                 BUILDFB (  __context__  ) ; 
                 __context__.SourceCodeLine = 118;
@@ -304,9 +304,9 @@ namespace UserModule_QUANOTO
                     __context__.SourceCodeLine = 149;
                     RData  .UpdateValue ( Functions.Remove (  CRXCMD , FMMIXER )  ) ; 
                     __context__.SourceCodeLine = 150;
-                    Dta  .UpdateValue ( Functions.Left ( FMMIXER ,  (int) ( 1 ) )  ) ; 
+                    Dta  .UpdateValue ( Functions.Left ( FMMIXER ,  1 )  ) ; 
                     __context__.SourceCodeLine = 151;
-                    _SplusNVRAM.NLVL = (ushort) ( Byte( Dta , (int)( 1 ) ) ) ; 
+                    _SplusNVRAM.NLVL = (ushort) ( Byte( Dta , 1 ) ) ; 
                     __context__.SourceCodeLine = 152;
                     BUILDFB (  __context__  ) ; 
                     __context__.SourceCodeLine = 153;
@@ -369,9 +369,9 @@ namespace UserModule_QUANOTO
             __context__.SourceCodeLine = 180;
             CTYPE [ 2]  .UpdateValue ( "\u0001"  ) ; 
             __context__.SourceCodeLine = 182;
-            CCTRLCHNL [ 1]  .UpdateValue ( Functions.Chr (  (int) ( (IPTCONTROLCHNL  .Value - 1) ) )  ) ; 
+            CCTRLCHNL [ 1]  .UpdateValue ( Functions.Chr (  IPTCONTROLCHNL  .Value - 1 )  ) ; 
             __context__.SourceCodeLine = 183;
-            CCTRLCHNL [ 2]  .UpdateValue ( Functions.Chr (  (int) ( (OPTCONTROLCHNL  .Value - 1) ) )  ) ; 
+            CCTRLCHNL [ 2]  .UpdateValue ( Functions.Chr (  OPTCONTROLCHNL  .Value - 1 )  ) ; 
             __context__.SourceCodeLine = 189;
             CCMDSYSEXHDR  .UpdateValue ( ""  ) ; 
             

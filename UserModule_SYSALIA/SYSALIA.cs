@@ -48,17 +48,17 @@ namespace UserModule_SYSALIA
             if ( Functions.TestForTrue  ( ( _SplusNVRAM.NSTATE)  ) ) 
                 { 
                 __context__.SourceCodeLine = 104;
-                MUTEOFFFB  .Value = (ushort) ( 0 ) ; 
+                MUTEOFFFB  .Value = 0 ; 
                 __context__.SourceCodeLine = 105;
-                MUTEONFB  .Value = (ushort) ( 1 ) ; 
+                MUTEONFB  .Value = 1 ; 
                 } 
             
             else 
                 { 
                 __context__.SourceCodeLine = 109;
-                MUTEONFB  .Value = (ushort) ( 0 ) ; 
+                MUTEONFB  .Value = 0 ; 
                 __context__.SourceCodeLine = 110;
-                MUTEOFFFB  .Value = (ushort) ( 1 ) ; 
+                MUTEOFFFB  .Value = 1 ; 
                 } 
             
             
@@ -72,7 +72,7 @@ namespace UserModule_SYSALIA
             {
                 SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
                 __context__.SourceCodeLine = 117;
-                _SplusNVRAM.NSTATE = (ushort) ( 1 ) ; 
+                _SplusNVRAM.NSTATE = 1 ; 
                 __context__.SourceCodeLine = 118;
                 MakeString ( TOMIXER , "{0}" , CCMD [ 1 ] ) ; 
                 __context__.SourceCodeLine = 119;
@@ -117,7 +117,7 @@ namespace UserModule_SYSALIA
         {
             SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
             __context__.SourceCodeLine = 127;
-            _SplusNVRAM.NSTATE = (ushort) ( 0 ) ; 
+            _SplusNVRAM.NSTATE = 0 ; 
             __context__.SourceCodeLine = 128;
             MakeString ( TOMIXER , "{0}" , CCMD [ 2 ] ) ; 
             __context__.SourceCodeLine = 129;
@@ -251,7 +251,7 @@ object FMMIXER_OnChange_4 ( Object __EventInfo__ )
         if ( Functions.TestForTrue  ( ( Functions.Find( CCMD[ 1 ] , FMMIXER ))  ) ) 
             { 
             __context__.SourceCodeLine = 160;
-            _SplusNVRAM.NSTATE = (ushort) ( 1 ) ; 
+            _SplusNVRAM.NSTATE = 1 ; 
             __context__.SourceCodeLine = 161;
             BUILDFB (  __context__  ) ; 
             __context__.SourceCodeLine = 162;
@@ -264,7 +264,7 @@ object FMMIXER_OnChange_4 ( Object __EventInfo__ )
             if ( Functions.TestForTrue  ( ( Functions.Find( CCMD[ 2 ] , FMMIXER ))  ) ) 
                 { 
                 __context__.SourceCodeLine = 166;
-                _SplusNVRAM.NSTATE = (ushort) ( 0 ) ; 
+                _SplusNVRAM.NSTATE = 0 ; 
                 __context__.SourceCodeLine = 167;
                 BUILDFB (  __context__  ) ; 
                 __context__.SourceCodeLine = 168;
@@ -295,13 +295,13 @@ public override object FunctionMain (  object __obj__ )
         __context__.SourceCodeLine = 179;
         WaitForInitializationComplete ( ) ; 
         __context__.SourceCodeLine = 181;
-        CTYPE [ 1]  .UpdateValue ( Functions.Chr (  (int) ( (IPTCONTROLTYPE  .Value - 1) )  )  ) ; 
+        CTYPE [ 1]  .UpdateValue ( Functions.Chr (  IPTCONTROLTYPE  .Value - 1  )  ) ; 
         __context__.SourceCodeLine = 182;
         CTYPE [ 2]  .UpdateValue ( "\u0001"  ) ; 
         __context__.SourceCodeLine = 184;
-        CCTRLCHNL [ 1]  .UpdateValue ( Functions.Chr (  (int) ( (IPTCONTROLCHNL  .Value - 1) )  )  ) ; 
+        CCTRLCHNL [ 1]  .UpdateValue ( Functions.Chr (  IPTCONTROLCHNL  .Value - 1  )  ) ; 
         __context__.SourceCodeLine = 185;
-        CCTRLCHNL [ 2]  .UpdateValue ( Functions.Chr (  (int) ( (OPTCONTROLCHNL  .Value - 1) )  )  ) ; 
+        CCTRLCHNL [ 2]  .UpdateValue ( Functions.Chr (  OPTCONTROLCHNL  .Value - 1  )  ) ; 
         __context__.SourceCodeLine = 188;
         CCMDSYSEXHDR  .UpdateValue ( ""  ) ; 
         __context__.SourceCodeLine = 191;

@@ -33,11 +33,11 @@ namespace UserModule_TELLETRA
             if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.BoolToInt ( (NSOURCE >= 1) )) && Functions.TestForTrue ( Functions.BoolToInt ( (NSOURCE <= 14) )) ) ))  ) 
                 { 
                 __context__.SourceCodeLine = 87;
-                TOMIXER  .UpdateValue ( CBUILDHDR + Functions.Chr (  (int) ( NSOURCE - 1 ) ) + "÷"  ) ; 
+                TOMIXER  .UpdateValue ( CBUILDHDR + Functions.Chr (  NSOURCE - 1 ) + "÷"  ) ; 
                 __context__.SourceCodeLine = 88;
-                _SplusNVRAM.NSRC = (ushort) ( NSOURCE ) ; 
+                _SplusNVRAM.NSRC = NSOURCE ; 
                 __context__.SourceCodeLine = 89;
-                SOURCEFB  .Value = (ushort) ( _SplusNVRAM.NSRC ) ; 
+                SOURCEFB  .Value = _SplusNVRAM.NSRC ; 
                 } 
             
             
@@ -54,7 +54,7 @@ namespace UserModule_TELLETRA
             if ( Functions.TestForTrue  ( ( TAKE  .Value)  ) ) 
                 {
                 __context__.SourceCodeLine = 98;
-                BUILDCMD (  __context__ , (ushort)( SOURCE  .UshortValue )) ; 
+                BUILDCMD (  __context__ , SOURCE  .UshortValue ) ; 
                 }
             
             
@@ -73,7 +73,7 @@ private object TAKE_OnPush_1 ( Object __EventInfo__ )
         {
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         __context__.SourceCodeLine = 103;
-        BUILDCMD (  __context__ , (ushort)( SOURCE  .UshortValue )) ; 
+        BUILDCMD (  __context__ , SOURCE  .UshortValue ) ; 
         
         
     }
@@ -102,26 +102,26 @@ private object FMMIXER_OnChange_2 ( Object __EventInfo__ )
         while ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.Length( FMMIXER ) > 0 ))  ) ) 
             { 
             __context__.SourceCodeLine = 112;
-            if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.Find( CBUILDHDR , (Crestron.Logos.SplusObjects.CrestronString) ( FMMIXER ) )) && Functions.TestForTrue ( Functions.Find( "÷" , (Crestron.Logos.SplusObjects.CrestronString) ( FMMIXER ) )) ))  ) ) 
+            if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.Find( CBUILDHDR , FMMIXER )) && Functions.TestForTrue ( Functions.Find( "÷" , FMMIXER )) ))  ) ) 
                 { 
                 __context__.SourceCodeLine = 114;
-                ((Crestron.Logos.SplusObjects.CrestronString)CBUFFER) .UpdateValue ( Functions.Remove ( "÷" , (Crestron.Logos.SplusObjects.CrestronString) ( FMMIXER ) )  ) ; 
+                CBUFFER  .UpdateValue ( Functions.Remove ( "÷" , FMMIXER )  ) ; 
                 __context__.SourceCodeLine = 115;
-                ((Crestron.Logos.SplusObjects.CrestronString)CCMDHDR) .UpdateValue ( Functions.Remove ( CBUILDHDR , (Crestron.Logos.SplusObjects.CrestronString) ( CBUFFER ) )  ) ; 
+                CCMDHDR  .UpdateValue ( Functions.Remove ( CBUILDHDR , CBUFFER )  ) ; 
                 if ( Functions.TestForTrue  ( ( Functions.Length( CCMDHDR ))  ) ) 
                     { 
                     __context__.SourceCodeLine = 116;
-                    ((Crestron.Logos.SplusObjects.CrestronString)CTEMP) .UpdateValue ( Functions.Left ( (Crestron.Logos.SplusObjects.CrestronString) ( CBUFFER ), (int) ( 1 ) )  ) ; 
+                    CTEMP  .UpdateValue ( Functions.Left ( CBUFFER, 1 )  ) ; 
                     __context__.SourceCodeLine = 118;
-                    _SplusNVRAM.NSRC = (ushort) ( (Byte( CTEMP , (int)( 1 ) ) + 1) ) ; 
+                    _SplusNVRAM.NSRC = (ushort) ( (Byte( CTEMP , 1 ) + 1) ) ; 
                     __context__.SourceCodeLine = 119;
-                    SOURCEFB  .Value = (ushort) ( _SplusNVRAM.NSRC ) ; 
+                    SOURCEFB  .Value = _SplusNVRAM.NSRC ; 
                     } 
                 } 
             
             else 
                 {
-                if ( Functions.TestForTrue  ( ( Functions.Find( CBUILDHDR , (Crestron.Logos.SplusObjects.CrestronString) ( FMMIXER ) ))  ) ) 
+                if ( Functions.TestForTrue  ( ( Functions.Find( CBUILDHDR , FMMIXER ))  ) ) 
                     break ; 
                 __context__.SourceCodeLine = 125;
                 Functions.ClearBuffer ( FMMIXER ) ; 
@@ -152,7 +152,7 @@ public override object FunctionMain (  object __obj__ )
         __context__.SourceCodeLine = 135;
         CFUNCHDR  .UpdateValue ( "\u0000\b"  ) ; 
         __context__.SourceCodeLine = 136;
-        CZONECHNL  .UpdateValue ( Functions.Chr (  (int) ( ZONECHNL  .Value - 1 ) )  ) ; 
+        CZONECHNL  .UpdateValue ( Functions.Chr (  ZONECHNL  .Value - 1 )  ) ; 
         __context__.SourceCodeLine = 137;
         CBUILDHDR  .UpdateValue ( CCMDSYSEXHDR + CFUNCHDR + CZONECHNL  ) ; 
         

@@ -61,13 +61,13 @@ namespace UserModule_VALTEVIO
                 if ( Functions.TestForTrue  ( ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.BoolToInt (MONOCHNL  .UshortValue == 1) ) || Functions.TestForTrue ( Functions.BoolToInt (MONOCHNL  .UshortValue == 2) ))  ) ) ) 
                     { 
                     __context__.SourceCodeLine = 70;
-                    MakeString ( TOMIXER , "{0}{1}{2}÷", CBUILDHDR , Functions.Chr (  (int) ( MONOCHNL  .UshortValue - 1 ) ) , Functions.Chr (  (int) ( NTRACKID - 1 ) ) ) ; 
+                    MakeString ( TOMIXER , "{0}{1}{2}÷", CBUILDHDR , Functions.Chr (  MONOCHNL  .UshortValue - 1 ) , Functions.Chr (  NTRACKID - 1 ) ) ; 
                     } 
                 
                 else 
                     {
                     __context__.SourceCodeLine = 72;
-                    MakeString ( TOMIXER , "{0}\u0000{1}÷", CBUILDHDR , Functions.Chr (  (int) ( NTRACKID - 1 ) ) ) ; 
+                    MakeString ( TOMIXER , "{0}\u0000{1}÷", CBUILDHDR , Functions.Chr (  NTRACKID - 1 ) ) ; 
                     }
                 
                 } 
@@ -86,7 +86,7 @@ namespace UserModule_VALTEVIO
                 if ( Functions.TestForTrue  ( ( PLAY  .Value)  ) ) 
                     { 
                     __context__.SourceCodeLine = 82;
-                    BUILDCMD ( __context__ , (ushort)( TRACKID  .UshortValue )) ; 
+                    BUILDCMD ( __context__ , TRACKID  .UshortValue ) ; 
                     } 
                 
                 
@@ -105,7 +105,7 @@ namespace UserModule_VALTEVIO
         {
             SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
             __context__.SourceCodeLine = 87;
-            BUILDCMD ( __context__ , (ushort)( TRACKID  .UshortValue )) ; 
+            BUILDCMD ( __context__ , TRACKID  .UshortValue ) ; 
             
             
         }

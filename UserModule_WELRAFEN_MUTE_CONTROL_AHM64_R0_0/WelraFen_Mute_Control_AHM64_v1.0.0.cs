@@ -49,20 +49,20 @@ namespace UserModule_WELRAFEN_MUTE_CONTROL_AHM64_R0_0
             { 
             
             __context__.SourceCodeLine = 96;
-            MUTEOFFFB  .Value = (ushort) ( 0 ) ; 
+            MUTEOFFFB  .Value = 0 ; 
             
             __context__.SourceCodeLine = 97;
-            MUTEONFB  .Value = (ushort) ( 1 ) ; 
+            MUTEONFB  .Value = 1 ; 
             } 
         
         else 
             { 
             
             __context__.SourceCodeLine = 101;
-            MUTEONFB  .Value = (ushort) ( 0 ) ; 
+            MUTEONFB  .Value = 0 ; 
             
             __context__.SourceCodeLine = 102;
-            MUTEOFFFB  .Value = (ushort) ( 1 ) ; 
+            MUTEOFFFB  .Value = 1 ; 
             } 
         
         
@@ -77,7 +77,7 @@ object MUTEON_OnPush_0 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         
         __context__.SourceCodeLine = 109;
-        _SplusNVRAM.NSTATE = (ushort) ( 1 ) ; 
+        _SplusNVRAM.NSTATE = 1 ; 
         
         __context__.SourceCodeLine = 110;
         MakeString ( TOMIXER , "{0}", CCMD [ 1 ] ) ; 
@@ -101,7 +101,7 @@ object MUTEOFF_OnPush_1 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         
         __context__.SourceCodeLine = 115;
-        _SplusNVRAM.NSTATE = (ushort) ( 0 ) ; 
+        _SplusNVRAM.NSTATE = 0 ; 
         
         __context__.SourceCodeLine = 116;
         MakeString ( TOMIXER , "{0}", CCMD [ 2 ] ) ; 
@@ -183,7 +183,7 @@ object FMMIXER_OnChange_4 ( Object __EventInfo__ )
             { 
             
             __context__.SourceCodeLine = 141;
-            _SplusNVRAM.NSTATE = (ushort) ( 1 ) ; 
+            _SplusNVRAM.NSTATE = 1 ; 
             
             __context__.SourceCodeLine = 142;
             BUILDFB ( __context__ ) ; 
@@ -200,7 +200,7 @@ object FMMIXER_OnChange_4 ( Object __EventInfo__ )
                 { 
                 
                 __context__.SourceCodeLine = 147;
-                _SplusNVRAM.NSTATE = (ushort) ( 0 ) ; 
+                _SplusNVRAM.NSTATE = 0 ; 
                 
                 __context__.SourceCodeLine = 148;
                 BUILDFB ( __context__ ) ; 
@@ -235,7 +235,7 @@ public override object FunctionMain (  object __obj__ )
         WaitForInitializationComplete ( ) ; 
         
         __context__.SourceCodeLine = 163;
-        switch ( (int) CONTROLTYPE  .Value)
+        switch ( CONTROLTYPE  .Value)
         
             { 
             case 1 :
@@ -246,7 +246,7 @@ public override object FunctionMain (  object __obj__ )
                 CTYPE  .UpdateValue ( "\u0090"  ) ; 
                 
                 __context__.SourceCodeLine = 168;
-                CCTRLCHNL  .UpdateValue ( Functions.Chr (  (int) ( (CONTROLCHNL  .Value - 1) ) )  ) ; 
+                CCTRLCHNL  .UpdateValue ( Functions.Chr (  CONTROLCHNL  .Value - 1 )  ) ; 
                 
                 __context__.SourceCodeLine = 169;
                 break ;
@@ -260,7 +260,7 @@ public override object FunctionMain (  object __obj__ )
                 CTYPE  .UpdateValue ( "\u0091"  ) ; 
                 
                 __context__.SourceCodeLine = 174;
-                CCTRLCHNL  .UpdateValue ( Functions.Chr (  (int) ( (CONTROLCHNL  .Value - 1) ) )  ) ; 
+                CCTRLCHNL  .UpdateValue ( Functions.Chr (  CONTROLCHNL  .Value - 1 )  ) ; 
                 
                 __context__.SourceCodeLine = 175;
                 break ;
@@ -274,7 +274,7 @@ public override object FunctionMain (  object __obj__ )
                 CTYPE  .UpdateValue ( "\u0092"  ) ; 
                 
                 __context__.SourceCodeLine = 180;
-                CCTRLCHNL  .UpdateValue ( Functions.Chr (  (int) ( (CONTROLCHNL  .Value - 1) ) )  ) ; 
+                CCTRLCHNL  .UpdateValue ( Functions.Chr (  CONTROLCHNL  .Value - 1 )  ) ; 
                 
                 __context__.SourceCodeLine = 181;
                 break ;
@@ -284,7 +284,7 @@ public override object FunctionMain (  object __obj__ )
             
         
         __context__.SourceCodeLine = 184;
-        CPOLLTYPE  .UpdateValue ( Functions.Chr (  (int) ( (CONTROLTYPE  .Value - 1) ) )  ) ; 
+        CPOLLTYPE  .UpdateValue ( Functions.Chr (  CONTROLTYPE  .Value - 1 )  ) ; 
         
         __context__.SourceCodeLine = 185;
         MakeString ( CCMDSYSEXHDR , "" ) ; 

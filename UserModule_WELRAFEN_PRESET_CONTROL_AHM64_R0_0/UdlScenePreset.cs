@@ -84,7 +84,7 @@ namespace UserModule_WELRAFEN_PRESET_CONTROL_AHM64_R0_0
                     }
                 
                 __context__.SourceCodeLine = 89;
-                PRESETFB  .Value = (ushort) ( NPRESET ) ; 
+                PRESETFB  .Value = NPRESET ; 
                 __context__.SourceCodeLine = 90;
                 Functions.Pulse ( 50, PRESETRECALLED ) ; 
                 } 
@@ -104,7 +104,7 @@ namespace UserModule_WELRAFEN_PRESET_CONTROL_AHM64_R0_0
                 if ( Functions.TestForTrue  ( ( TAKE  .Value)  ) ) 
                     { 
                     __context__.SourceCodeLine = 101;
-                    BUILDPRESET (  __context__ , (ushort)( PRESET  .UshortValue )) ; 
+                    BUILDPRESET (  __context__ , PRESET  .UshortValue ) ; 
                     } 
                 
                 
@@ -124,7 +124,7 @@ namespace UserModule_WELRAFEN_PRESET_CONTROL_AHM64_R0_0
             SplusExecutionContext __context__ = SplusThreadStartCode(__args__);
               
             __context__.SourceCodeLine = 106;
-            BUILDPRESET (  __context__ , (ushort)( PRESET  .UshortValue )) ; 
+            BUILDPRESET (  __context__ , PRESET  .UshortValue ) ; 
             
         }
         catch(Exception e) { ObjectCatchHandler(e); }
@@ -147,7 +147,7 @@ object FMMIXER_OnChange_2 ( Object __EventInfo__ )
         if ( Functions.TestForTrue  ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.Find( "°\x00\x00À" , FMMIXER ) ) && Functions.TestForTrue ( Functions.BoolToInt ( Functions.Length( FMMIXER ) > (Functions.Find( "°\x00\x00À" , FMMIXER ) + 3) ) ) )  ) ) 
             {
             __context__.SourceCodeLine = 122;
-            LREC = (ushort) ( Byte( FMMIXER , (int)( (Functions.Find( "°\x00\x00À" , FMMIXER ) + 4) ) ) ) ; 
+            LREC = (ushort) ( Byte( FMMIXER , Functions.Find( "°\x00\x00À" , FMMIXER ) + 4 ) ) ; 
             __context__.SourceCodeLine = 123;
             PRESETFB  .Value = (ushort) ( (LREC + 1) ) ; 
             __context__.SourceCodeLine = 124;
@@ -162,7 +162,7 @@ object FMMIXER_OnChange_2 ( Object __EventInfo__ )
             if ( Functions.TestForTrue  ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.Find( "°\x00\x01À" , FMMIXER ) ) && Functions.TestForTrue ( Functions.BoolToInt ( Functions.Length( FMMIXER ) > (Functions.Find( "°\x00\x01À" , FMMIXER ) + 3) ) ) )  ) ) 
                 {
                 __context__.SourceCodeLine = 129;
-                LREC = (ushort) ( Byte( FMMIXER , (int)( (Functions.Find( "°\x00\x01À" , FMMIXER ) + 4) ) ) ) ; 
+                LREC = (ushort) ( Byte( FMMIXER , Functions.Find( "°\x00\x01À" , FMMIXER ) + 4 ) ) ; 
                 __context__.SourceCodeLine = 130;
                 PRESETFB  .Value = (ushort) ( (LREC + 129) ) ; 
                 __context__.SourceCodeLine = 131;
@@ -177,7 +177,7 @@ object FMMIXER_OnChange_2 ( Object __EventInfo__ )
                 if ( Functions.TestForTrue  ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.Find( "°\x00\x02À" , FMMIXER ) ) && Functions.TestForTrue ( Functions.BoolToInt ( Functions.Length( FMMIXER ) > (Functions.Find( "°\x00\x02À" , FMMIXER ) + 3) ) ) )  ) ) 
                     {
                     __context__.SourceCodeLine = 136;
-                    LREC = (ushort) ( Byte( FMMIXER , (int)( (Functions.Find( "°\x00\x02À" , FMMIXER ) + 4) ) ) ) ; 
+                    LREC = (ushort) ( Byte( FMMIXER , Functions.Find( "°\x00\x02À" , FMMIXER ) + 4 ) ) ; 
                     __context__.SourceCodeLine = 137;
                     PRESETFB  .Value = (ushort) ( (LREC + 257) ) ; 
                     __context__.SourceCodeLine = 138;
@@ -192,7 +192,7 @@ object FMMIXER_OnChange_2 ( Object __EventInfo__ )
                     if ( Functions.TestForTrue  ( Functions.BoolToInt ( Functions.TestForTrue ( Functions.Find( "°\x00\x03À" , FMMIXER ) ) && Functions.TestForTrue ( Functions.BoolToInt ( Functions.Length( FMMIXER ) > (Functions.Find( "°\x00\x03À" , FMMIXER ) + 3) ) ) )  ) ) 
                         {
                         __context__.SourceCodeLine = 143;
-                        LREC = (ushort) ( Byte( FMMIXER , (int)( (Functions.Find( "°\x00\x03À" , FMMIXER ) + 4) ) ) ) ; 
+                        LREC = (ushort) ( Byte( FMMIXER , Functions.Find( "°\x00\x03À" , FMMIXER ) + 4 ) ) ; 
                         __context__.SourceCodeLine = 144;
                         PRESETFB  .Value = (ushort) ( (LREC + 385) ) ; 
                         __context__.SourceCodeLine = 145;
@@ -204,7 +204,7 @@ object FMMIXER_OnChange_2 ( Object __EventInfo__ )
                     else 
                         {
                         __context__.SourceCodeLine = 150;
-                        FMMIXER  .UpdateValue ( Functions.Right ( FMMIXER , (int)( 4 ) )  ) ; 
+                        FMMIXER  .UpdateValue ( Functions.Right ( FMMIXER , 4 )  ) ; 
                         }
                     
                     }
