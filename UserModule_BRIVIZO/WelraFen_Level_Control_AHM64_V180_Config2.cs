@@ -268,10 +268,6 @@ private object FMMIXER_OnChange_4 ( Object __EventInfo__ )
     try
     {
         SplusExecutionContext __context__ = SplusThreadStartCode(__eventArgs__);
-        CrestronString 
-            __btmp__0__ = new CrestronString( CrestronStringEncoding.eEncodingASCII, 100, this );
-        CrestronString 
-            __ctmp__1__ = new CrestronString( CrestronStringEncoding.eEncodingASCII, 1, this );
         ////////////////////////
         // FEEDBACK
         //////////////////////
@@ -282,12 +278,9 @@ private object FMMIXER_OnChange_4 ( Object __EventInfo__ )
             if ( Functions.TestForTrue  ( ( Functions.Find( CRXCMD , FMMIXER ))  ) ) 
                 { 
                 __context__.SourceCodeLine = 141;
-                __btmp__0__  .UpdateValue ( Functions.Remove ( CRXCMD , FMMIXER ) )  ; 
-                __context__.SourceCodeLine = 142;
-                __ctmp__1__  .UpdateValue ( Functions.Left ( FMMIXER ,  1 )  ) ; 
-                
+                Functions.Remove ( CRXCMD , FMMIXER ) ; 
                 __context__.SourceCodeLine = 143;
-                _SplusNVRAM.NLVL = (ushort) ( Byte( ( __ctmp__1__ ) , 1 ) ) ; 
+                _SplusNVRAM.NLVL = (ushort) ( Byte( FMMIXER , 1 ) ) ; 
                 __context__.SourceCodeLine = 144;
                 BUILDFB ( __context__ ) ; 
                 __context__.SourceCodeLine = 145;

@@ -289,11 +289,6 @@ namespace UserModule_QUANOTO
         try
         {
             SplusExecutionContext __context__ = SplusThreadStartCode(__args__);
-            CrestronString RData;
-            CrestronString Dta;
-            RData  = new CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 100, this );
-            Dta  = new CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 1, this );
-            
             
             __context__.SourceCodeLine = 145;
             while ( Functions.TestForTrue  ( ( Functions.Length( FMMIXER ))  ) ) 
@@ -302,11 +297,9 @@ namespace UserModule_QUANOTO
                 if ( Functions.TestForTrue  ( ( Functions.Find( CRXCMD , FMMIXER ))  ) ) 
                     { 
                     __context__.SourceCodeLine = 149;
-                    RData  .UpdateValue ( Functions.Remove (  CRXCMD , FMMIXER )  ) ; 
-                    __context__.SourceCodeLine = 150;
-                    Dta  .UpdateValue ( Functions.Left ( FMMIXER ,  1 )  ) ; 
+                    Functions.Remove (  CRXCMD , FMMIXER ) ; 
                     __context__.SourceCodeLine = 151;
-                    _SplusNVRAM.NLVL = (ushort) ( Byte( Dta , 1 ) ) ; 
+                    _SplusNVRAM.NLVL = (ushort) ( Byte( FMMIXER , 1 ) ) ; 
                     __context__.SourceCodeLine = 152;
                     BUILDFB (  __context__  ) ; 
                     __context__.SourceCodeLine = 153;

@@ -164,31 +164,22 @@ object MUTETOGGLE_OnPush_2 ( Object __EventInfo__ )
         __context__.SourceCodeLine = 137;
         _SplusNVRAM.NSTATE = (ushort) ( Functions.Not( _SplusNVRAM.NSTATE ) ) ; 
         __context__.SourceCodeLine = 138;
+        if  ( _SplusNVRAM.NSTATE == 1 ) 
+            { 
+            __context__.SourceCodeLine = 139;
+            MakeString ( TOMIXER , "{0}" , CCMD [ 1 ] ) ; 
+            } 
         
+        else 
             {
-            int __SPLS_TMPVAR__SWTCH_1__ = ((int)_SplusNVRAM.NSTATE);
-            
+            __context__.SourceCodeLine = 140;
+            if  ( _SplusNVRAM.NSTATE == 0 ) 
                 { 
-                if  ( (__SPLS_TMPVAR__SWTCH_1__ == ( 1 ))  ) 
-                    { 
-                    __context__.SourceCodeLine = 139;
-                    MakeString ( TOMIXER , "{0}" , CCMD [ 1 ] ) ; 
-                    } 
-                
-                else 
-                    {
-                    __context__.SourceCodeLine = 140;
-                    if  ( (__SPLS_TMPVAR__SWTCH_1__ == ( 0 ))  ) 
-                        { 
-                        __context__.SourceCodeLine = 141;
-                        MakeString ( TOMIXER , "{0}" , CCMD [ 2 ] ) ; 
-                        } 
-                    
-                    } 
-                
+                __context__.SourceCodeLine = 141;
+                MakeString ( TOMIXER , "{0}" , CCMD [ 2 ] ) ; 
                 } 
-                
-            }
+            
+            } 
             
         __context__.SourceCodeLine = 142;
         CreateWait ( "__SPLS_TMPVAR__WAITLABEL_8__" , 5 , __SPLS_TMPVAR__WAITLABEL_8___Callback ) ;

@@ -92,10 +92,8 @@ private object FMMIXER_OnChange_2 ( Object __EventInfo__ )
         SplusExecutionContext __context__ = SplusThreadStartCode(__SignalEventArg__);
         CrestronString CBUFFER;
         CrestronString CCMDHDR;
-        CrestronString CTEMP;
         CBUFFER  = new CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 100, this ); 
         CCMDHDR  = new CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 100, this ); 
-        CTEMP  = new CrestronString( Crestron.Logos.SplusObjects.CrestronStringEncoding.eEncodingASCII, 1, this ); 
         
         
         __context__.SourceCodeLine = 110;
@@ -110,10 +108,8 @@ private object FMMIXER_OnChange_2 ( Object __EventInfo__ )
                 CCMDHDR  .UpdateValue ( Functions.Remove ( CBUILDHDR , CBUFFER )  ) ; 
                 if ( Functions.TestForTrue  ( ( Functions.Length( CCMDHDR ))  ) ) 
                     { 
-                    __context__.SourceCodeLine = 116;
-                    CTEMP  .UpdateValue ( Functions.Left ( CBUFFER, 1 )  ) ; 
                     __context__.SourceCodeLine = 118;
-                    _SplusNVRAM.NSRC = (ushort) ( (Byte( CTEMP , 1 ) + 1) ) ; 
+                    _SplusNVRAM.NSRC = (ushort) ( (Byte( CBUFFER , 1 ) + 1) ) ; 
                     __context__.SourceCodeLine = 119;
                     SOURCEFB  .Value = _SplusNVRAM.NSRC ; 
                     } 
